@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class InGameMenuFriendUI : MonoBehaviour {
+	
+	void BackEvent()
+    { 
+        GameObjectProvider.Instance.StartupObject("pauseFriend");
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using PathologicalGames;
+
+public class PoolTest : MonoBehaviour 
+{
+	void OnEnable()
+	{
+		SpawnPool sp;
+	}
+}
