@@ -55,9 +55,9 @@ public class AimSystemTest : MonoBehaviour
 		
 		// Touch handlers are subscribed here and never removed, so the handler must outlive this
 		// object.
-		TouchHandlerTest.Instance.OnTouchMove.OnAction += Drag;
-		TouchHandlerTest.Instance.OnTouchBegin.OnAction += Press;
-		TouchHandlerTest.Instance.OnTouchEnd.OnAction += Release;
+		TouchHandler.Instance.OnTouchMove.OnAction += Drag;
+		TouchHandler.Instance.OnTouchBegin.OnAction += Press;
+		TouchHandler.Instance.OnTouchEnd.OnAction += Release;
 		
 		InitPos();
 	}

@@ -10,7 +10,7 @@ public class ArrowMoveControlTest : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
     	Vector3 newVelocity = transform.forward * speed;
-    	rigidbody.velocity = newVelocity;	
+    	GetComponent<Rigidbody>().velocity = newVelocity;	
 	}
 	
 	// Update is called once per frame
@@ -20,7 +20,7 @@ public class ArrowMoveControlTest : MonoBehaviour {
 
 	void OnTriggerEnter(Collider other){
 		if(other.tag.Equals("Target") || other.tag.Equals("EndLine")){
-			rigidbody.velocity = Vector3.zero;
+			GetComponent<Rigidbody>().velocity = Vector3.zero;
 		}
 	}
 }

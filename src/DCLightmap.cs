@@ -42,5 +42,15 @@ public class DCLightmap : MonoBehaviour
 	}
 	
 	void GrabLightmapRenderInfo (Transform t){
+		Renderer r = t.GetComponent<Renderer>();
+		if (r != null){
+			LightRenderInfo info = new LightRenderInfo();
+			info.render = r;
+			info.lightmapScaleOffset = r.lightmapScaleOffset;
+			lightmapRenderInfo.Add(info);
+		}
+		for(int i =0;i< t.childCount;i++){
+			GrabLightmapRenderInfo (t.GetChild(i));
+		}
 	}
 }

@@ -140,7 +140,10 @@ public class DCResourceAsync : MonoBehaviour
 			if(asyncList == null)
 				asyncList = new List<ResourceAsyncEntity>();
 			
-			asyncList.Add(new ResourceAsyncEntity(path, tag, typeof(T), callback));
+			if(asyncDict == null)
+				asyncDict = new Dictionary<string, ResourceAsyncEntity>();
+			
+			asyncList.Add(asyncDict[path] = new ResourceAsyncEntity(path, tag, typeof(T), callback));
 		}
 	}
 }

@@ -10,6 +10,8 @@ public class SingleSeasonData
     public ObscuredBool isUnlock;
     public List<SingleRoundData> roundInfo;
 
+    public SingleSeasonData() { }
+
     public SingleSeasonData(SingleSeasonOrigianlData oData)
     {
         seasonNumber = (int)oData.seasonNumber;

@@ -4,9 +4,9 @@ using UnityEngine;
 /// Singleton that turns mouse input in the editor and single-finger touch on device into begin,
 /// move and end events in camUI world space.
 /// </summary>
-public class TouchHandlerTest : MonoBehaviour {
+public class TouchHandler : MonoBehaviour {
 	
-	public static TouchHandlerTest Instance;
+	public static TouchHandler Instance;
 	
 	public DCAction<Vector2> OnTouchBegin;
 	public DCAction<Vector2> OnTouchMove;

@@ -1,0 +1,6 @@
+public enum DCCostType {
+	free,
+	gold,
+	dia,
+	notAvailable,
+}

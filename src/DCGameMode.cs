@@ -1,0 +1,7 @@
+public enum DCGameMode {
+	single,
+	dual,
+	hunting,
+	friend,
+	elite,
+}

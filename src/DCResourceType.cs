@@ -1,0 +1,6 @@
+public enum DCResourceType {
+	GameObject,
+	Sprite,
+	Texture2D,
+	Material,
+}

@@ -1,0 +1,8 @@
+public enum ItemOptionType {
+	BullsShot,
+	WindDecrease,
+	ShakeDecrease,
+	ExtendArrow,
+	AimTimeExtend,
+	Range,
+}

@@ -1,0 +1,9 @@
+public enum ItemType {
+	None,
+	bow,
+	arrow,
+	bowString,
+	quiver,
+	glove,
+	character,
+}
