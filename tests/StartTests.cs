@@ -1,0 +1,26 @@
+using UnityEngine;
+using Xunit;
+
+public class StartTests {
+	[Fact]
+	public void StartupReachesTheTitleScene () {
+		Assert.Equal(0, Program.Main(new string[0]));
+		Assert.Equal("500", Program.credit.credit.GetComponent<UnityEngine.UI.Text>().text);
+		Assert.Equal(1, SocialManager.Instance.achievementLoads);
+		Assert.Equal("Wooden Bow", Program.equipRoom.itemNameText.text);
+	}
+
+	[Fact]
+	public void RefusedPermissionBringsTheStartTabBack () {
+		Host.Reset();
+		PermissionManager.refuse = true;
+		Program.Loading();
+		Host.Run(2f);
+		Program.loading.ButtonAct_Start();
+		Assert.Equal(1, Scene.Tab(Program.loading.interect));
+		Program.loading.dlg.ButtonActSelect(0);
+		Host.Run(0.5f);
+		Assert.Equal(0, Scene.Tab(Program.loading.interect));
+		Assert.Equal("", Application.loadedLevelName);
+	}
+}
