@@ -58,9 +58,9 @@ public class LeftTimeToPDTUI : MonoBehaviour {
 			
 			if (leftTime > 60 * 60) {
 				// Beyond one hour the format is H:MM:SS; 3725 seconds shows as 1:02:05.
-				leftTimeText.text = string.Format("{0}:{1:00}:{2:00}", Mathf.FloorToInt(leftTime / 3600), Mathf.FloorToInt(leftTime / 60) % 60, leftTime % 60);
+				leftTimeText.text = string.Format("{0}:{1:00}:{2:00}", Mathf.FloorToInt(leftTime / 3600), Mathf.FloorToInt(leftTime / 60) % 60, Mathf.FloorToInt(leftTime) % 60);
 			} else {
-				leftTimeText.text = string.Format("{0:00}:{1:00}", Mathf.FloorToInt(leftTime / 60) % 60, leftTime % 60);
+				leftTimeText.text = string.Format("{0:00}:{1:00}", Mathf.FloorToInt(leftTime / 60) % 60, Mathf.FloorToInt(leftTime) % 60);
 			}
 			
 			if (leftTimeGauge != null) {

@@ -22,7 +22,7 @@ public class RivalShot : DCAnimateClose {
 		startTime = Time.time;
 		// Total wait is startInterval plus a random 0.3 to maxDelay seconds, e.g. 0.2 + 0.9 gives
 		// 1.1 s.
-		randInterval = startInterval + Random.Range(0.3f, maxDelay);
+		randInterval = Random.Range(0.3f, maxDelay);
 		isStart = true;
 		gauge.value = 0;
 	}

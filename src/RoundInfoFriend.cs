@@ -19,8 +19,8 @@ public class RoundInfoFriend : MonoBehaviour {
 
 		GameData gameData = DataClass.Instance.gameData;
 
-		// Two players per friendVsType, e.g. 2 gives 4 slots.
-		int playerNum = gameData.friendVsType * 2;
+		// friendVsType + 2 players, e.g. 2 gives 4 slots.
+		int playerNum = gameData.friendVsType + 2;
 		for( int i = 0; i < displayObj.Length; i++ ){
 			displayObj[i].SetActive( i < playerNum );
 		}

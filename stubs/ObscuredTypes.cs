@@ -3,7 +3,7 @@ using System;
 
 namespace CodeStage.AntiCheat.ObscuredTypes {
 	[Serializable]
-	public struct ObscuredInt {
+	public struct ObscuredInt : IFormattable {
 		public int value;
 		public static implicit operator ObscuredInt (int v) { return new ObscuredInt { value = v }; }
 		public static implicit operator int (ObscuredInt o) { return o.value; }
@@ -11,6 +11,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes {
 		public static ObscuredInt operator -- (ObscuredInt o) { return o.value - 1; }
 		public override string ToString () { return value.ToString(); }
 		public string ToString (string format) { return value.ToString(format); }
+		public string ToString (string format, IFormatProvider p) { return value.ToString(format, p); }
 		public override bool Equals (object o) { return o is ObscuredInt x && x.value == value; }
 		public override int GetHashCode () { return value.GetHashCode(); }
 	}

@@ -20,6 +20,11 @@ public static class Scene {
 	// A fresh world: the data, the screen registry, the "storyboard" and title state machines, the toaster.
 	public static void New () {
 		Host.Reset();
+		// The game's resource caches are static and outlive a scene, as in the game: each test starts empty.
+		DCResources.cache = null; DCResources.tagCache = null;
+		DCResourceAsync.asyncList = null; DCResourceAsync.asyncDict = null; DCResourceAsync.currentLoading = null;
+		DCResourceProvider.preparedDict = null; DCResourceProvider.preparedList = null;
+		DCLog.isLogAvailable = false;
 		data = new GameObject("dataClass").AddComponent<DataClass>();
 		gop = new GameObject("gameObjectProvider").AddComponent<GameObjectProvider>();
 		story = Fsm("storyboard", "idle");
@@ -27,6 +32,16 @@ public static class Scene {
 		new GameObject("gameControl").AddComponent<GameControl>().fsm = title;
 		toast = new GameObject("toaster").AddComponent<ToasterMessage>();
 		toast.displayAnchor = new GameObject("anchor").transform;
+	}
+
+	// The "dlg" prefab (a Dialogue) that NotEnoughCredit and the shops open through PrefabProvider, held by a resource provider.
+	public static void DlgPrefab () {
+		Host.RegisterAsset("dlg", Make<Dialogue>("dlg").gameObject);
+		DCResourceProvider p = Make<DCResourceProvider>("resources", false);
+		p.isPrimary = true;
+		p.resourcesList = new List<DCResourceProvider.ResourceEntity> { new DCResourceProvider.ResourceEntity { name = "dlg", path = "dlg", type = DCResourceType.GameObject } };
+		p.gameObject.SetActive(true);
+		new GameObject("prefabProvider").AddComponent<PrefabProvider>();
 	}
 
 	// A state machine registered by name, in the given states (the first is the start state).
