@@ -1,17 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Round info panel; the enlarger ad button is hidden during the bonus time.
+/// Hunting round info panel: the same as the single one (the enlarger ad button hidden during the bonus time).
 /// </summary>
-public class RoundInfoHunting : MonoBehaviour {
-	public GameObject adBtn;
-
-	void OnEnable () {
-		if (DataClass.Instance != null)
-			Refresh();
-	}
-
-	public void Refresh () {
-		adBtn.SetActive(!DataClass.Instance.IsEnlargerBonusTime());
-	}
+public class RoundInfoHunting : RoundInfoSingle {
 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Round info panel; the enlarger ad button is hidden during the bonus time.
+/// Single round info panel; the enlarger ad button is hidden during the bonus time.
 /// </summary>
 public class RoundInfoSingle : MonoBehaviour {
 	public GameObject adBtn;

@@ -144,6 +144,7 @@ public class ResultTests {
 		Host.Run(2f);
 		Assert.Equal(-1, Scene.Tab(r.levelUpMsg));
 		Assert.False(r.nextButton.activeSelf);
+		Back("ResultHunting");
 	}
 
 	[Fact]
