@@ -30,6 +30,9 @@ public static class Program {
 		Console.WriteLine("coins: " + credit.credit.GetComponent<Text>().text);
 		equipRoom.ButtonAct_TabSelect(1);
 		Console.WriteLine("bow: " + equipRoom.itemNameText.text);
+		Host.PressKey(KeyCode.Escape);
+		Host.Frame();
+		Console.WriteLine("back key: " + GameControl.Instance.fsm.ActiveStateName);
 		return Application.loadedLevelName == "titleScene" ? 0 : 1;
 	}
 
@@ -51,6 +54,7 @@ public static class Program {
 		fsm.AddState("title");
 		fsm.AddState("equipRoom");
 		fsm.AddGlobalTransition("EQUIP", "equipRoom");
+		fsm.SetState("title");
 		new GameObject("gameControl").AddComponent<GameControl>().fsm = fsm;
 		ToasterMessage toast = new GameObject("toaster").AddComponent<ToasterMessage>();
 		toast.displayAnchor = new GameObject("anchor").transform;

@@ -4,8 +4,8 @@ using System.Reflection;
 
 /// <summary>
 /// Registry of the scene's named objects (filled in the inspector). It remembers the order of the
-/// screens it started, and the back key sends "BackEvent" to the newest one still open that has a
-/// BackEvent handler.
+/// screens it started, and the back key sends "BackEvent" to the newest one still active that has a
+/// BackEvent handler (scene objects such as "equipShopObj" start beside their screen and have none).
 /// </summary>
 public class GameObjectProvider : MonoBehaviour {
 	public static GameObjectProvider Instance;
@@ -71,8 +71,7 @@ public class GameObjectProvider : MonoBehaviour {
 		started.RemoveAll(o => o == null);
 		for (int i = started.Count - 1; i >= 0; i--) {
 			GameObject obj = started[i];
-			DCObject dco = obj.GetComponent<DCObject>();
-			if (obj.activeInHierarchy && (dco == null || !dco.isQuit) && HasBackEvent(obj)) {
+			if (obj.activeInHierarchy && HasBackEvent(obj)) {
 				obj.SendMessage("BackEvent", SendMessageOptions.DontRequireReceiver);
 				return;
 			}

@@ -32,6 +32,7 @@ public class BonusTests {
 		EnlargerBonusDlg dlg = Scene.Make<EnlargerBonusDlg>();
 		Assert.Equal("Targets are 1.5 times larger for 10 minutes.", dlg.desc.text);
 		Assert.Equal("100", dlg.enlargerCost.amountText.text);
+		Assert.True(dlg.adButton.interactable);
 		int coins = U.CoinNum;
 		dlg.Button_CostAD();
 		Assert.Equal(coins - 100, U.CoinNum);
@@ -43,6 +44,8 @@ public class BonusTests {
 		Host.Run(1f);
 		Assert.False(dlg.gameObject.activeSelf);
 		Assert.Contains("Bigger targets on!", Scene.Toasts());
+		Host.Run(2.5f);
+		Assert.Empty(Scene.Toasts());
 	}
 
 	[Fact]
@@ -81,6 +84,8 @@ public class BonusTests {
 	public void EnlargerTimerResumesAndSkips () {
 		Scene.New();
 		Window(-4, 6);
+		Scene.data.SaveUserData();
+		Scene.New(true);
 		EnlargerTimer timer = Scene.Make<EnlargerTimer>();
 		timer.updateInterval = 1f;
 		EnlargerTimerGauge gauge = Scene.Make<EnlargerTimerGauge>();

@@ -47,9 +47,8 @@ public class DataAndUiTests {
 		u.CoinNum = 321; u.purchasedItem.Add("aw02"); u.EquipItem("aw02");
 		u.recordData.singleSeason[0].roundInfo[1].isUnlock = true; u.recordData.singleSeason[0].roundInfo[0].bestScore = 55;
 		Scene.data.SaveUserData();
-		string dir = Host.persistentDataPath;
-		Host.Reset(); Host.persistentDataPath = dir;
-		u = new GameObject("dataClass").AddComponent<DataClass>().userData;
+		Scene.New(true);
+		u = Scene.user;
 		Assert.Equal(321, u.CoinNum);
 		Assert.Equal("aw02", u.GetEquippedItem(ItemType.arrow).id);
 		Assert.True(u.recordData.singleSeason[0].roundInfo[1].isUnlock);
@@ -135,6 +134,8 @@ public class DataAndUiTests {
 		DialogueSimple s = Scene.Make<DialogueSimple>();
 		s.Init(o => got = o, true); s.ButtonActSelect(2); Host.Frame();
 		Assert.True(got == 2 && s != null);
+		s.Init(o => got = o); s.ButtonActSelect(1); Host.Run(1f);
+		Assert.True(got == 1 && s == null);
 		DialogueUnlock u = Scene.Make<DialogueUnlock>();
 		u.Init("T", null, BGOriginalData.dict["bg02"].unlockCondition, o => got = o);
 		Assert.True(u.unlockBtnObject.activeSelf && u.currentCreditObject.activeSelf && u.costControl.amountText.text == 1000.ToString("N0"));

@@ -113,9 +113,7 @@ public class PlayTests {
 		Assert.Equal(0, Scene.Tab(c.camOpTab));
 		c.ButtonAct_Toggle();
 		Assert.Equal(1, Scene.Tab(c.camOpTab));
-		string path = Host.persistentDataPath;
-		Scene.New();
-		Host.persistentDataPath = path;
+		Scene.New(true);
 		Assert.Equal(1, Scene.Tab(Scene.Make<InGameCamOption>().camOpTab));
 	}
 

@@ -18,8 +18,14 @@ public static class Scene {
 	public static UserData user { get { return data.userData; } }
 
 	// A fresh world: the data, the screen registry, the "storyboard" and title state machines, the toaster.
-	public static void New () {
+	// A restart keeps the save folder, so the data and settings load from what was saved.
+	public static void New (bool restart = false) {
+		string folder = Host.persistentDataPath;
 		Host.Reset();
+		// Settings are read again from the folder, as after a restart of the program.
+		_ = SettingData.Instance;
+		if (restart)
+			Host.persistentDataPath = folder;
 		// The game's resource caches are static and outlive a scene, as in the game: each test starts empty.
 		DCResources.cache = null; DCResources.tagCache = null;
 		DCResourceAsync.asyncList = null; DCResourceAsync.asyncDict = null; DCResourceAsync.currentLoading = null;

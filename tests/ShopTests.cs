@@ -217,7 +217,7 @@ public class ShopTests {
 		Assert.Equal(0, Coins); Assert.Equal(1, Scene.Tab(s.stateTab)); Assert.Equal("bw02", Saved().currentEquippedItem.Last());
 		s.ButtonAct_Prev(); s.ButtonAct_Equip();
 		Assert.Equal(1, Scene.Tab(s.stateTab)); Assert.Equal("bw01", Scene.user.GetEquippedItem(ItemType.bow).id);
-		s.ButtonAct_Next(); s.ButtonAct_Equip(); s.ButtonAct_Back();
+		s.ButtonAct_Next(); s.ButtonAct_Equip(); Host.PressKey(KeyCode.Escape); Host.Frame();
 		Assert.True(r.gameObject.activeSelf); Assert.False(s.gameObject.activeSelf); Assert.Equal("Hunter Bow", r.itemNameText.text);
 		r.ButtonAct_Shop();
 		Assert.Equal("Hunter Bow", s.itemNameText.text);

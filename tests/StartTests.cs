@@ -8,6 +8,7 @@ public class StartTests {
 		Assert.Equal("500", Program.credit.credit.GetComponent<UnityEngine.UI.Text>().text);
 		Assert.Equal(1, SocialManager.Instance.achievementLoads);
 		Assert.Equal("Wooden Bow", Program.equipRoom.itemNameText.text);
+		Assert.Equal("title", GameControl.Instance.fsm.ActiveStateName);
 	}
 
 	[Fact]
