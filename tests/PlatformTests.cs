@@ -144,6 +144,12 @@ public class PlatformTests {
 		r2.lightmapScaleOffset = new Vector4();
 		l.gameObject.SetActive(false); l.gameObject.SetActive(true);
 		Assert.Equal((3, 3, new Vector4(2, 2, 1, 1)), (r1.lightmapIndex, r2.lightmapIndex, r2.lightmapScaleOffset));
+		l.gameObject.SetActive(false);
+		r1.lightmapIndex = r2.lightmapIndex = -1;
+		DCLightmap c2 = (DCLightmap)UnityEngine.Object.Instantiate(l);
+		c2.gameObject.SetActive(true);
+		Renderer c2r = c2.lightmapRenderInfo[1].render;
+		Assert.Equal((3, new Vector4(2, 2, 1, 1), -1, -1), (c2r.lightmapIndex, c2r.lightmapScaleOffset, r1.lightmapIndex, r2.lightmapIndex));
 
 		TextWriter o = Console.Out;
 		StringWriter w = new StringWriter();

@@ -279,7 +279,9 @@ namespace UnityEngine {
 		}
 
 		static object Copy (object v, Dictionary<object, object> map, bool mine) {
-			if (v == null || v is string || v.GetType().IsValueType) return v;
+			Type vt = v?.GetType();
+			// primitives, enums and the engine's own values stay; a serializable struct of the game's is copied field by field
+			if (v == null || v is string || (vt.IsValueType && (vt.IsPrimitive || vt.IsEnum || vt.Assembly == stubs || vt.Assembly == typeof(object).Assembly))) return v;
 			if (v is Object o) return map != null && map.TryGetValue(o, out object m) ? m : o;
 			if (v is Array a) {
 				Array n = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
