@@ -51,7 +51,8 @@ public class AimSystemTest : MonoBehaviour
 	void Start () {
 		myTransform = GetComponent<Transform>();
 		
-		dpi = Screen.dpi;
+		// An unknown density reads as 0 dpi; the 160 dpi baseline stands in for it.
+		dpi = Screen.dpi > 0 ? Screen.dpi : 160f;
 		
 		// Touch handlers are subscribed here and never removed, so the handler must outlive this
 		// object.

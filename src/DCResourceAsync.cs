@@ -29,7 +29,7 @@ public class DCResourceAsync : MonoBehaviour
 		}
 		
 		/// <summary>
-		/// Only these five types are handled; any other type leaves _request unset.
+		/// Five types are named; any other type loads through the non-generic call.
 		/// </summary>
 		public ResourceRequest LoadAsync ()
 		{			
@@ -48,6 +48,9 @@ public class DCResourceAsync : MonoBehaviour
 				break;
 			case "AudioClip":
 				_request = Resources.LoadAsync<AudioClip>(_path);
+				break;
+			default:
+				_request = Resources.LoadAsync(_path, _type);
 				break;
 			}
 			

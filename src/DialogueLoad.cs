@@ -85,6 +85,7 @@ public class DialogueLoad : DCAnimateClose {
 
         Sprite spr = new Sprite();
         spr = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0), 48f);
+        www.Dispose();
 
         screenshot.sprite = spr;
 

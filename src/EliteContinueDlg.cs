@@ -82,6 +82,8 @@ public class EliteContinueDlg : MonoBehaviour {
     	isReady = true;
 		countEnable = false;
 
+        RewardVideoControl.OnADFailed.OnAction -= ADFailed;
+        RewardVideoControl.OnADFinished.OnAction -= ADFinished;
         RewardVideoControl.OnADFailed.OnAction += ADFailed;
         RewardVideoControl.OnADFinished.OnAction += ADFinished;
 

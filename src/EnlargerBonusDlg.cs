@@ -100,6 +100,8 @@ public class EnlargerBonusDlg : MonoBehaviour {
         // Blocks BackEvent while the video plays so the dialog cannot close underneath it.
         isReady = true;
 
+        RewardVideoControl.OnADFailed.OnAction -= ADFailed;
+        RewardVideoControl.OnADFinished.OnAction -= ADFinished;
         RewardVideoControl.OnADFailed.OnAction += ADFailed;
         RewardVideoControl.OnADFinished.OnAction += ADFinished;
 

@@ -12,8 +12,7 @@ public class EnlargerTimerGauge : MonoBehaviour {
 
     void OnEnable()
     {
-        // Without a timer instance no handlers are added; OnDisable still uses the instance, so it
-        // must exist by then.
+        // Without a timer instance no handlers are added, and OnDisable has none to remove.
         if (EnlargerTimer.Instance == null)
             return;
 
@@ -43,6 +42,9 @@ public class EnlargerTimerGauge : MonoBehaviour {
 
     void OnDisable()
     {
+        if (EnlargerTimer.Instance == null)
+            return;
+
         EnlargerTimer.Instance.OnTimerStart.OnAction -= TimerStart;
         EnlargerTimer.Instance.OnTimerUpdate.OnAction -= TimerUpdate;
         EnlargerTimer.Instance.OnTimerExit.OnAction -= TimerComplete;
@@ -66,7 +68,7 @@ public class EnlargerTimerGauge : MonoBehaviour {
         UserData userData = DataClass.Instance.userData;
 
         timerAnchor.SetActive(false);
-        getBonusButton.SetActive(false);
+        getBonusButton.SetActive(true);
 
         // Zeroing the saved times makes a later InitTimer treat the bonus as never started.
         userData.startEnlargerBonusTime = userData.endEnlargerBonusTime = 0f;

@@ -44,6 +44,8 @@ public class LeftTimeToPDTUI : MonoBehaviour {
 	}
 	
 	void Update() {
+		if (!isStart) return;
+		
 		if (Time.realtimeSinceStartup >= nextUpdateTime) {
 			nextUpdateTime = Time.realtimeSinceStartup + updateInterval;
 			

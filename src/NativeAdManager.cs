@@ -53,5 +53,7 @@ public class NativeAdManager : MonoBehaviour {
         if (callback != null) {
             callback(www.texture);
         }
+
+        www.Dispose();
     }
 }

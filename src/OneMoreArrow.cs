@@ -35,6 +35,8 @@ public class OneMoreArrow : DCAnimateClose {
     }
 
     public void ButtonAct_AD() {
+        UnityAdsHelper.OnADFailed.OnAction -= ADFailed;
+        UnityAdsHelper.OnADFinished.OnAction -= ADFinished;
         UnityAdsHelper.OnADFailed.OnAction += ADFailed;
         UnityAdsHelper.OnADFinished.OnAction += ADFinished;
 

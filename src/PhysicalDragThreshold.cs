@@ -16,7 +16,8 @@ public class PhysicalDragThreshold : MonoBehaviour {
     }
 
     void SetDragThreshold()   {
-        if (eventSystem != null) {
+        // An unknown density reads as 0 dpi; the event system's default threshold then stays.
+        if (eventSystem != null && Screen.dpi > 0) {
             eventSystem.pixelDragThreshold = (int)(dragThresholdCM * Screen.dpi / inchToCm); 
         }
     }

@@ -42,8 +42,7 @@ public class ScoreboardEliteTarget : MonoBehaviour
 	public void Refresh()
 	{
 		UpdateScoreUI(DataClass.Instance.gameData.EliteTargetScore);
-		// Refresh shows BestScore, while OnEnable and the change event show DailyBestScore.
-		UpdateBestScoreUI(DataClass.Instance.userData.eliteTargetGameData.BestScore);
+		UpdateBestScoreUI(DataClass.Instance.userData.eliteTargetGameData.DailyBestScore);
 		UpdateShotCount();
 	}
 

@@ -13,6 +13,10 @@ public class ShopFreeSlot : MonoBehaviour {
             TapjoyUnity.Tapjoy.OnConnectSuccess += HandleConnectSuccess;
     }
 
+    void OnDisable() {
+        TapjoyUnity.Tapjoy.OnConnectSuccess -= HandleConnectSuccess;
+    }
+
     public void ButtonAct() {
         TapjoyManager.Instance.GotoTapjoy();
     }

@@ -93,11 +93,12 @@ public class BonusTests {
 		timer.OnTimerUpdate.OnAction += v => p = v;
 		Host.Run(0.1f);
 		Assert.Equal(0.4f, p, 2);
-		Assert.True(gauge.timerAnchor.activeSelf);
+		Assert.True(gauge.timerAnchor.activeSelf && !gauge.getBonusButton.activeSelf);
 		Assert.Matches("0(6:00|5:59)", gauge.leftTimeText.text);
 		timer.TimeSkipTimer();
 		Host.Frame();
 		Assert.False(gauge.timerAnchor.activeSelf);
+		Assert.True(gauge.getBonusButton.activeSelf);
 		Assert.Equal(0, U.startEnlargerBonusTime + U.endEnlargerBonusTime);
 	}
 

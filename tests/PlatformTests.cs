@@ -201,6 +201,9 @@ public class PlatformTests {
 		Clean();
 		Sprite s = new Sprite(), c = new Sprite();
 		var got = new List<string>();
+		TextAsset txt = new TextAsset("x");
+		Host.RegisterAsset("txt", txt);
+		DCResourceAsync.LoadAsync<TextAsset>("txt", (path, o) => got.Add(o == txt ? path : "null"));
 		foreach (string p in new[] { "p1", "p2", "p3" }) {
 			Host.RegisterAsset(p, s);
 			DCResourceAsync.LoadAsync<Sprite>(p, (path, o) => got.Add(path + (o == s ? "" : "c")), "t");
@@ -210,8 +213,8 @@ public class PlatformTests {
 		Scene.Make<DCResourceAsync>();
 		Host.Frame();
 		Assert.Equal(new[] { "p3" }, got);
-		Scene.Until(() => got.Count == 3);
-		Assert.Equal(new[] { "p3", "p1", "p2c" }, got);
+		Scene.Until(() => got.Count == 4);
+		Assert.Equal(new[] { "p3", "txt", "p1", "p2c" }, got);
 		Assert.Same(s, DCResources.cache["p1"]);
 		Assert.Contains("p1", DCResources.tagCache["t"]);
 	}

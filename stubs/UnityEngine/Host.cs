@@ -253,18 +253,20 @@ namespace UnityEngine {
 	}
 
 	public static class Resources {
-		public static T Load<T> (string path) where T : Object {
-			if (Host.assets.TryGetValue(path, out Object a)) return a as T;
-			if (!typeof(T).IsAssignableFrom(typeof(TextAsset))) return null;
+		public static T Load<T> (string path) where T : Object { return Load(path, typeof(T)) as T; }
+		public static Object Load (string path, Type type) {
+			if (Host.assets.TryGetValue(path, out Object a)) return type.IsInstanceOfType(a) ? a : null;
+			if (!type.IsAssignableFrom(typeof(TextAsset))) return null;
 			foreach (string ext in new[] { ".xml", ".csv", ".txt" }) {
 				string f = Path.Combine(AppContext.BaseDirectory, "Resources", path + ext);
-				if (File.Exists(f)) return new TextAsset(File.ReadAllText(f)) { name = Path.GetFileName(path) } as T;
+				if (File.Exists(f)) return new TextAsset(File.ReadAllText(f)) { name = Path.GetFileName(path) };
 			}
 			return null;
 		}
-		public static ResourceRequest LoadAsync<T> (string path) where T : Object {
+		public static ResourceRequest LoadAsync<T> (string path) where T : Object { return LoadAsync(path, typeof(T)); }
+		public static ResourceRequest LoadAsync (string path, Type type) {
 			ResourceRequest r = new ResourceRequest();
-			Host.NextFrame(() => { r.asset = Load<T>(path); r.progress = 1f; r.isDone = true; });
+			Host.NextFrame(() => { r.asset = Load(path, type); r.progress = 1f; r.isDone = true; });
 			return r;
 		}
 		public static AsyncOperation UnloadUnusedAssets () {
@@ -274,7 +276,7 @@ namespace UnityEngine {
 		}
 	}
 
-	public class WWW {
+	public class WWW : IDisposable {
 		public bool isDone { get; private set; }
 		public string error { get; private set; }
 		public byte[] bytes { get; private set; }
@@ -290,6 +292,7 @@ namespace UnityEngine {
 				isDone = true;
 			});
 		}
+		public void Dispose () { bytes = null; }
 		static int BE (byte[] b, int i) { return b[i] << 24 | b[i + 1] << 16 | b[i + 2] << 8 | b[i + 3]; }
 	}
 }
