@@ -33,15 +33,14 @@ public class ResultDual : DCAnimateClose {
 		// reflects the round just played.
 		Init( DataClass.Instance.gameData.currentDualRound );
 
-		GameObject obj = GameObjectProvider.Instance.GetObject( "rankDisplay" );
-		if( obj != null ){
-			obj.GetComponent<RecordUIControl>().UploadScore();
+		GameObject rankDisplay = GameObjectProvider.Instance.GetObject( "rankDisplay" );
+		if( rankDisplay != null ){
+			rankDisplay.GetComponent<RecordUIControl>().UploadScore();
 		}
 	}
 
 	void Init( DualRoundData roundData ){
 
-		AppData appData = DataClass.Instance.appData;
 		this.roundData = roundData;
 
 		standardScore.SetActive( false );
@@ -127,9 +126,9 @@ public class ResultDual : DCAnimateClose {
 		}
 	}
 
-	private void UpdateScore( long num ){
+	private void UpdateScore( long score ){
 
-		scoreText.text = num.ToString("N0");
+		scoreText.text = score.ToString("N0");
 	}
 
 	private void TestLevelUp(){

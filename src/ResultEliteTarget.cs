@@ -24,9 +24,9 @@ public class ResultEliteTarget : MonoBehaviour {
 
 		UpdateUI();
 
-		GameObject obj = GameObjectProvider.Instance.GetObject( "rankDisplay" );
-		if( obj != null ){
-			obj.GetComponent<RecordUIControl>().UploadScore();
+		GameObject rankDisplay = GameObjectProvider.Instance.GetObject( "rankDisplay" );
+		if( rankDisplay != null ){
+			rankDisplay.GetComponent<RecordUIControl>().UploadScore();
 		}
 
 		// Uploads the score with mode id 3.

@@ -30,15 +30,14 @@ public class ResultSingle : DCAnimateClose {
 
 		Init( DataClass.Instance.gameData.currentSingleRound );
 
-		GameObject obj = GameObjectProvider.Instance.GetObject( "rankDisplay" );
-		if( obj != null ){
-			obj.GetComponent<RecordUIControl>().UploadScore();
+		GameObject rankDisplay = GameObjectProvider.Instance.GetObject( "rankDisplay" );
+		if( rankDisplay != null ){
+			rankDisplay.GetComponent<RecordUIControl>().UploadScore();
 		}
 	}
 
 	void Init( SingleRoundData roundData ){
 
-		AppData appData = DataClass.Instance.appData;
 		this.roundData = roundData;
 
 		standardScore.SetActive( false );
@@ -119,9 +118,9 @@ public class ResultSingle : DCAnimateClose {
 		}
 	}
 
-	private void UpdateScore( long num ){
+	private void UpdateScore( long score ){
 
-		scoreText.text = num.ToString("N0");
+		scoreText.text = score.ToString("N0");
 	}
 
 	private void TestLevelUp(){

@@ -35,7 +35,6 @@ public class TargetProvider : MonoBehaviour {
 	public float GetTargetDist()
 	{
 		GameData gameData = DataClass.Instance.gameData;
-		TargetMoveStat targetMoveStat = DataClass.Instance.GetTargetMoveStat();
 		switch(gameData.gameMode)
         {
             case DCGameMode.single:
@@ -69,20 +68,16 @@ public class TargetProvider : MonoBehaviour {
 	
 	void TargetMoverResest()
 	{
-		GameData gameData = DataClass.Instance.gameData;
-		float targetDist = 0;
-		TargetMoveStat targetMoveStat = DataClass.Instance.GetTargetMoveStat();
 		// Old targets are cleared before spawning so only one carries the TargetMaster tag.
 		ClearAllTarget();
 		
 		Transform anchor = GameObject.FindGameObjectWithTag("GameAnchor").transform;
-		Vector3 randomhorPos = Vector3.zero;
-		randomhorPos = new Vector3(0, 0, GetTargetDist());
+		Vector3 targetLocalPos = new Vector3(0, 0, GetTargetDist());
 		
 		
 		// Distance is taken along the anchor's facing, then the object is reparented to the
 		// anchor.
-		GameObject targetObj = Instantiate(GetMoveTargetPrefab(), anchor.TransformDirection(randomhorPos) + anchor.position, Quaternion.identity) as GameObject;
+		GameObject targetObj = Instantiate(GetMoveTargetPrefab(), anchor.TransformDirection(targetLocalPos) + anchor.position, Quaternion.identity) as GameObject;
 		targetObj.transform.SetParent(anchor);
 		targetObj.transform.localScale = Vector3.one;
 		DataClass.Instance.gameData.currentTarget = targetObj.transform;
@@ -92,11 +87,9 @@ public class TargetProvider : MonoBehaviour {
 	{
 		
 		
-		GameData gameData = DataClass.Instance.gameData;
-		float targetDist = 0;
 		// Random sideways offset in -2..2 units along the anchor's right axis.
 		float targetHor = UnityEngine.Random.Range(-2f,2f);
-		targetDist = GetTargetDist();
+		float targetDist = GetTargetDist();
 		
 		ClearAllTarget();
 		
