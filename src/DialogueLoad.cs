@@ -83,8 +83,7 @@ public class DialogueLoad : DCAnimateClose {
         WWW www = new WWW(url);
         yield return www;
 
-        Sprite spr = new Sprite();
-        spr = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0), 48f);
+        Sprite spr = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0), 48f);
         www.Dispose();
 
         screenshot.sprite = spr;

@@ -40,7 +40,7 @@ public class EquipShop : MonoBehaviour {
 		// read once here, not on each enable.
 		if (DataClass.Instance.appData.dcRate > 0) {
 			isSale = true;
-			dcValue = (float)DataClass.Instance.appData.dcRate;
+			dcValue = DataClass.Instance.appData.dcRate;
 		} else {
 			isSale = false;
 		}
@@ -69,7 +69,7 @@ public class EquipShop : MonoBehaviour {
 		
 		InitPageNum();
 		// TypeToTabNum is zero-based but tab numbers from buttons are one-based, hence the +1.
-		ButtonAct_TabSelect((int)TypeToTabNum(currentTab) + 1);
+		ButtonAct_TabSelect(TypeToTabNum(currentTab) + 1);
 	}
 
 	void OnDisable () {
@@ -154,10 +154,6 @@ public class EquipShop : MonoBehaviour {
 	}
 	
 	public void ButtonAct_TabSelect (int tabNum) {
-		ItemType selectedType = TabNumToType(tabNum);
-		
-		UserData userData = DataClass.Instance.userData;
-		
 		selectEffectObj.gameObject.SetActive(true);
 		// tabNum is one-based, so tab 1 uses buttonTransform[0].
 		selectEffectObj.position = buttonTransform[tabNum - 1].position;

@@ -27,29 +27,27 @@ public class InGameMenuEliteTargetUI : MonoBehaviour {
 	
 	void UpdateOptionSlot() {
 		GameData gameData = DataClass.Instance.gameData;
-		ItemOptionData od = null;
-		
-		od = gameData.GetFinalOption(ItemOptionType.BullsShot);
+		ItemOptionData optData = gameData.GetFinalOption(ItemOptionType.BullsShot);
 		// A missing option or one whose whole-number amount is 0 shows an empty slot; an amount of
 		// 0.5 also counts as empty.
-		optionSlot[0].Init(od == null || (int)od.amount == 0 ? null : od);
+		optionSlot[0].Init(optData == null || (int)optData.amount == 0 ? null : optData);
 		
-		od = gameData.GetFinalOption(ItemOptionType.WindDecrease);
-		optionSlot[1].Init(od == null || (int)od.amount == 0 ? null : od);
+		optData = gameData.GetFinalOption(ItemOptionType.WindDecrease);
+		optionSlot[1].Init(optData == null || (int)optData.amount == 0 ? null : optData);
 		
-		od = gameData.GetFinalOption(ItemOptionType.ShakeDecrease);
-		optionSlot[2].Init(od == null || (int)od.amount == 0 ? null : od);
+		optData = gameData.GetFinalOption(ItemOptionType.ShakeDecrease);
+		optionSlot[2].Init(optData == null || (int)optData.amount == 0 ? null : optData);
 		
 		// ExtendArrow is never offered in dual, elite or friend mode.
 		if (DataClass.Instance.gameData.gameMode != DCGameMode.dual && DataClass.Instance.gameData.gameMode != DCGameMode.elite && DataClass.Instance.gameData.gameMode != DCGameMode.friend) {
-			od = gameData.GetFinalOption(ItemOptionType.ExtendArrow);
-			optionSlot[3].Init(od == null || (int)od.amount == 0 ? null : od);
+			optData = gameData.GetFinalOption(ItemOptionType.ExtendArrow);
+			optionSlot[3].Init(optData == null || (int)optData.amount == 0 ? null : optData);
 		} else {
 			optionSlot[3].Init(null);
 		}
 		
-		od = gameData.GetFinalOption(ItemOptionType.AimTimeExtend);
-		optionSlot[4].Init(od == null || (int)od.amount == 0 ? null : od);		
+		optData = gameData.GetFinalOption(ItemOptionType.AimTimeExtend);
+		optionSlot[4].Init(optData == null || (int)optData.amount == 0 ? null : optData);		
 	}
 
 	void BackEvent()

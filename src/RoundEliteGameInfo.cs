@@ -23,7 +23,6 @@ public class RoundEliteGameInfo : MonoBehaviour {
 	private void UpdateUI(){
 
 		EliteTargetGameData userEliteData = DataClass.Instance.userData.eliteTargetGameData;
-		GameData gameData = DataClass.Instance.gameData;
 
 		// The "n0" format adds thousands separators and no decimals.
 		totalScoreText.text = string.Format("{0:n0}", userEliteData.TotalScore);

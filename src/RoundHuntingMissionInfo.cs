@@ -37,7 +37,6 @@ public class RoundHuntingMissionInfo : MonoBehaviour {
 
 		HuntingRoundData roundData = DataClass.Instance.gameData.currentHuntingRound;
 		AppData appData = DataClass.Instance.appData;
-		GameData gameData = DataClass.Instance.gameData;
 
 		if( roundData == null ){ return; }
 

@@ -48,7 +48,6 @@ public class ScoreboardEliteTarget : MonoBehaviour
 
 	void UpdateScoreUI(int score)
 	{
-		GameData gameData = DataClass.Instance.gameData;
 		scoreText.text = score.ToString();
 	}
 

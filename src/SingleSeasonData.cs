@@ -14,12 +14,12 @@ public class SingleSeasonData
 
     public SingleSeasonData(SingleSeasonOrigianlData oData)
     {
-        seasonNumber = (int)oData.seasonNumber;
+        seasonNumber = oData.seasonNumber;
         // Only season 0 starts unlocked.
         isUnlock = seasonNumber == 0;
 
         roundInfo = new List<SingleRoundData>();
-        for (int i = 0; i < (int)oData.roundSize; i++)
+        for (int i = 0; i < oData.roundSize; i++)
             roundInfo.Add(new SingleRoundData(i, this));
     }
 

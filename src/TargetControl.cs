@@ -15,12 +15,9 @@ public class TargetControl : MonoBehaviour {
 	
 	public virtual float GetDistance(Vector2 hit)
 	{
-		Vector2 shotPos = new Vector2(transform.position.x, transform.position.y);
 		// Returns hit distance divided by the target radius (center to endPoint), so 0 is dead
 		// center and 1 is the rim.
-		float distance = Vector2.Distance(hit, transform.position) / Vector2.Distance(transform.position, endPoint.position);
-			
-		return distance;
+		return Vector2.Distance(hit, transform.position) / Vector2.Distance(transform.position, endPoint.position);
 	}
 	
 	public virtual int GetScore(Vector2 hit)

@@ -16,7 +16,7 @@ public class TargetPosition : MonoBehaviour
 	{
 		GameData gameData = DataClass.Instance.gameData;
         
-		float dist = 30f;
+		float dist;
 		// 난이도별로, 다른 타겟의 위치를 설정한다.
 		if(gameData.gameMode == DCGameMode.dual)
 		    dist = 30 + gameData.currentRoundNum * 3;
