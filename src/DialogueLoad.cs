@@ -22,7 +22,7 @@ public class DialogueLoad : DCAnimateClose {
     public void Init(string screenShotURL, UserData data) {
         this.data = data;
 
-        if (data.version > 4) {
+        if (data.version > UserData.currentVersion) {
             AndroidDialog dlg = AndroidDialog.Create("Version Error", "Save file version mismatch.\n Please upgrade this game");
             dlg.ActionComplete += OnDialogClose;
 
