@@ -14,10 +14,10 @@ public class CheckPlatform : MonoBehaviour {
 		
 	}
 
-    public void TabSelect(int num)
+    public void TabSelect(int tabIndex)
     {
         // 0 shows the Google tab; any other value shows the iOS tab.
-        if (num == 0)
+        if (tabIndex == 0)
         {
             googleTab.SetActive(true);
             IOSTab.SetActive(false);

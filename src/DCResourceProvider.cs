@@ -205,33 +205,32 @@ public class DCResourceProvider : MonoBehaviour
 	//------------------------------------------------------------------
 	// InstancePrefab
 	//------------------------------------------------------------------
-	public static GameObject InstancePrefab (string oType, object arg = null, GameObject parentObject = null)
+	public static GameObject InstancePrefab (string prefabName, object arg = null, GameObject parentObject = null)
 	{
-		return InstancePrefab (Load<GameObject>(oType), arg, parentObject);
+		return InstancePrefab (Load<GameObject>(prefabName), arg, parentObject);
 	}
-	public static GameObject InstancePrefab (string oType, Vector3 pos, Quaternion rot, object arg = null, GameObject parentObject = null)
+	public static GameObject InstancePrefab (string prefabName, Vector3 pos, Quaternion rot, object arg = null, GameObject parentObject = null)
 	{
-		return InstancePrefab (Load<GameObject>(oType), pos, rot, arg, parentObject);
+		return InstancePrefab (Load<GameObject>(prefabName), pos, rot, arg, parentObject);
 	}
 	/// <summary>
-	/// Here parentObject is a Unity tag, not an object name; the object found with that tag becomes
-	/// the parent.
+	/// The object found with parentTag (a Unity tag, not an object name) becomes the parent.
 	/// </summary>
-	public static GameObject InstancePrefab (string oType, object arg = null, string parentObject = null)
+	public static GameObject InstancePrefab (string prefabName, object arg = null, string parentTag = null)
 	{
-		return InstancePrefab (Load<GameObject>(oType), arg, GameObject.FindGameObjectWithTag(parentObject));
+		return InstancePrefab (Load<GameObject>(prefabName), arg, GameObject.FindGameObjectWithTag(parentTag));
 	}
-	public static GameObject InstancePrefab (string oType, Vector3 pos, Quaternion rot, object arg = null, string parentObject = null)
+	public static GameObject InstancePrefab (string prefabName, Vector3 pos, Quaternion rot, object arg = null, string parentTag = null)
 	{
-		return InstancePrefab (Load<GameObject>(oType), pos, rot, arg, GameObject.FindGameObjectWithTag(parentObject));
+		return InstancePrefab (Load<GameObject>(prefabName), pos, rot, arg, GameObject.FindGameObjectWithTag(parentTag));
 	}
-	public static GameObject InstancePrefab (GameObject obj, object arg = null, string parentObject = null)
+	public static GameObject InstancePrefab (GameObject obj, object arg = null, string parentTag = null)
 	{
-		return InstancePrefab (obj, arg, GameObject.FindGameObjectWithTag(parentObject));
+		return InstancePrefab (obj, arg, GameObject.FindGameObjectWithTag(parentTag));
 	}
-	public static GameObject InstancePrefab (GameObject obj, Vector3 pos, Quaternion rot, object arg = null, string parentObject = null)
+	public static GameObject InstancePrefab (GameObject obj, Vector3 pos, Quaternion rot, object arg = null, string parentTag = null)
 	{
-		return InstancePrefab (obj, pos, rot, arg, GameObject.FindGameObjectWithTag(parentObject));
+		return InstancePrefab (obj, pos, rot, arg, GameObject.FindGameObjectWithTag(parentTag));
 	}
 	/// <summary>
 	/// A null prefab, e.g. from an unknown name, returns null without instantiating.

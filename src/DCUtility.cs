@@ -47,14 +47,14 @@ public static class DCUtility {
 	/// </summary>
 	public static string intToSimple (int value, bool oneDecimal) {
 		string[] units = { "", "K", "M", "B" };
-		double v = value;
-		int u = 0;
-		while (System.Math.Abs(v) >= 1000 && u < 3) {
-			v /= 1000;
-			u++;
+		double scaled = value;
+		int unitIndex = 0;
+		while (System.Math.Abs(scaled) >= 1000 && unitIndex < 3) {
+			scaled /= 1000;
+			unitIndex++;
 		}
-		v = oneDecimal ? System.Math.Truncate(v * 10) / 10 : System.Math.Truncate(v);
-		return v.ToString("0.#", System.Globalization.CultureInfo.InvariantCulture) + units[u];
+		scaled = oneDecimal ? System.Math.Truncate(scaled * 10) / 10 : System.Math.Truncate(scaled);
+		return scaled.ToString("0.#", System.Globalization.CultureInfo.InvariantCulture) + units[unitIndex];
 	}
 
 	/// <summary>

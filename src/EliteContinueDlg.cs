@@ -18,7 +18,7 @@ public class EliteContinueDlg : MonoBehaviour {
     public GameObject costSlot;
     public DCCostControl continueCost;
 
-    private bool isReady = false;
+    private bool isAdPlaying = false;
 
 	private bool countEnable = false;
 
@@ -35,7 +35,7 @@ public class EliteContinueDlg : MonoBehaviour {
         goldCostButton.SetActive(true);
         costSlot.SetActive(true);
 		countEnable = true;
-		isReady = false;
+		isAdPlaying = false;
     }
 
     private string UnityAD_ID()
@@ -65,7 +65,7 @@ public class EliteContinueDlg : MonoBehaviour {
             
             GPAnalyticsManager.Instance.SendEvent("inGame", "eliteContinue", "cost");
             
-            // isReady is false on this path, so BackEvent sends NEXT after CONTINUE and closes the
+            // isAdPlaying is false on this path, so BackEvent sends NEXT after CONTINUE and closes the
             // dialog.
             BackEvent();
         }
@@ -79,7 +79,7 @@ public class EliteContinueDlg : MonoBehaviour {
     {
     	// Stops the countdown and blocks BackEvent while the video plays, so the offer cannot time
     	// out or close underneath the video.
-    	isReady = true;
+    	isAdPlaying = true;
 		countEnable = false;
 
         RewardVideoControl.OnADFailed.OnAction -= ADFailed;
@@ -94,7 +94,7 @@ public class EliteContinueDlg : MonoBehaviour {
     {
     	// Both handlers are removed on either outcome so a later video does not call this dialog
     	// again.
-    	isReady = false;
+    	isAdPlaying = false;
 
         RewardVideoControl.OnADFailed.OnAction -= ADFailed;
         RewardVideoControl.OnADFinished.OnAction -= ADFinished;
@@ -114,7 +114,7 @@ public class EliteContinueDlg : MonoBehaviour {
 
     private void ADFailed()
     {
-        isReady = false;
+        isAdPlaying = false;
 		// On failure the countdown resumes from its remaining time and the dialog stays open.
 		countEnable = true;
 
@@ -125,7 +125,7 @@ public class EliteContinueDlg : MonoBehaviour {
 	public void BackEvent()
 	{
 		// Ignored while a video is playing.
-		if(isReady)
+		if(isAdPlaying)
 			return;
 
 		GameObjectProvider.Instance.GetFSM("storyboard").SendEvent("NEXT");

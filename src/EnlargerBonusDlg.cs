@@ -14,7 +14,7 @@ public class EnlargerBonusDlg : MonoBehaviour {
     public GameObject costSlot;
     public DCCostControl enlargerCost;
 
-    private bool isReady = false;
+    private bool isAdPlaying = false;
 
     void OnEnable()
     {
@@ -28,7 +28,7 @@ public class EnlargerBonusDlg : MonoBehaviour {
         enlargerCost.Cost = DataClass.Instance.appData.bigTargetBonusCost;
         goldCostButton.SetActive(true);
         costSlot.SetActive(true);
-        isReady = false;
+        isAdPlaying = false;
     }
 
     private string UnityAD_ID()
@@ -98,7 +98,7 @@ public class EnlargerBonusDlg : MonoBehaviour {
     public void ButtonAct_AD()
     {
         // Blocks BackEvent while the video plays so the dialog cannot close underneath it.
-        isReady = true;
+        isAdPlaying = true;
 
         RewardVideoControl.OnADFailed.OnAction -= ADFailed;
         RewardVideoControl.OnADFinished.OnAction -= ADFinished;
@@ -110,7 +110,7 @@ public class EnlargerBonusDlg : MonoBehaviour {
 
     private void ADFinished()
     {
-        isReady = false;
+        isAdPlaying = false;
         
         // Both handlers are removed on either outcome so a later video does not call this dialog
         // again.
@@ -155,7 +155,7 @@ public class EnlargerBonusDlg : MonoBehaviour {
     private void ADFailed()
     {
         // On failure the dialog stays open and the offer can be tried again.
-        isReady = false;
+        isAdPlaying = false;
 
         RewardVideoControl.OnADFailed.OnAction -= ADFailed;
         RewardVideoControl.OnADFinished.OnAction -= ADFinished;
@@ -163,7 +163,7 @@ public class EnlargerBonusDlg : MonoBehaviour {
     
     public void BackEvent()
     {
-        if (isReady)
+        if (isAdPlaying)
             return;
         // In the title scene there is no storyboard step to advance; elsewhere NEXT is sent only
         // while the storyboard is in a state whose name contains "popAD".

@@ -77,9 +77,9 @@ public class FriendEnvSelect : MonoBehaviour {
 	void UpdateTargetSize () {
 		UserData userData = DataClass.Instance.userData;
 		
-		DCTab[] targetTab = targetSizeTabObj.GetComponents<DCTab>();
-		for (int i = 0 ; i < targetTab.Length ; ++i) {
-			targetTab[i].TabSelect(userData.friendGameData.targetSize);	
+		DCTab[] sizeTab = targetSizeTabObj.GetComponents<DCTab>();
+		for (int i = 0 ; i < sizeTab.Length ; ++i) {
+			sizeTab[i].TabSelect(userData.friendGameData.targetSize);	
 		}
 	}
 	
@@ -92,10 +92,10 @@ public class FriendEnvSelect : MonoBehaviour {
 		}
 	}
 	
-	public void ButtonAct_TargetType (int num) {
+	public void ButtonAct_TargetType (int targetType) {
 		UserData userData = DataClass.Instance.userData;
 		
-		userData.friendGameData.targetType = num;
+		userData.friendGameData.targetType = targetType;
 		
 		UpdateTargetType();
 	}
@@ -108,18 +108,18 @@ public class FriendEnvSelect : MonoBehaviour {
 		UpdateTargetType();
 	}
 	
-	public void ButtonAct_TargetSize (int num) {
+	public void ButtonAct_TargetSize (int targetSize) {
 		UserData userData = DataClass.Instance.userData;
 		
-		userData.friendGameData.targetSize = num;
+		userData.friendGameData.targetSize = targetSize;
 		
 		UpdateTargetSize();
 	}
 	
-	public void ButtonAct_WindStrength (int num) {
+	public void ButtonAct_WindStrength (int windStrength) {
 		UserData userData = DataClass.Instance.userData;
 		
-		userData.friendGameData.windStrength = num;
+		userData.friendGameData.windStrength = windStrength;
 		
 		UpdateWindStrength();
 	}

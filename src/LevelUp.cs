@@ -48,8 +48,8 @@ public class LevelUp : DCAnimateClose {
 		DCAnimation.AddCountAnim(this.gameObject, 0, levelNum, levelNum + 1, 0.1f + levelNum * 0.1f, UpdateLevelStar, null, true);
 	}
 	
-	private void UpdateLevelStar (long num) {
+	private void UpdateLevelStar (long starIndex) {
 		// Needs at least levelNum+1 children under starCollectAnchor.
-		starCollectAnchor.GetChild((int)num).gameObject.SetActive(true);	
+		starCollectAnchor.GetChild((int)starIndex).gameObject.SetActive(true);	
 	}
 }

@@ -37,8 +37,8 @@ public class LoadedScene : MonoBehaviour {
 		string msg = Localization.Get("storageCon");
 		permissionList = new List<Permission>();
 
-		PermissionPlugin.AndroidPermission[] amss1 = new PermissionPlugin.AndroidPermission[2] { PermissionPlugin.AndroidPermission.WRITE_EXTERNAL_STORAGE, PermissionPlugin.AndroidPermission.READ_EXTERNAL_STORAGE };
-		permissionList.Add(new Permission(amss1,title, msg));
+		PermissionPlugin.AndroidPermission[] storagePermissions = new PermissionPlugin.AndroidPermission[2] { PermissionPlugin.AndroidPermission.WRITE_EXTERNAL_STORAGE, PermissionPlugin.AndroidPermission.READ_EXTERNAL_STORAGE };
+		permissionList.Add(new Permission(storagePermissions,title, msg));
 
 		StartCoroutine(CheckPermissions ());
 	}
@@ -205,8 +205,8 @@ public class LoadedScene : MonoBehaviour {
 		public string title;
 		System.Action<bool> requestAction = null;
 
-		public Permission (PermissionPlugin.AndroidPermission[] pm, string title, string msg){
-			permissions = pm;
+		public Permission (PermissionPlugin.AndroidPermission[] permissions, string title, string msg){
+			this.permissions = permissions;
 			this.title = title;
 			this.msg = msg;
 			isCheck = false;

@@ -72,10 +72,10 @@ public class ScoreData
         int score = 0;
         for (int i = 0; i < distList.Count; i++)
         {
-            int tmpscore = GetScore(i,bullsEyeScore);
+            int shotScore = GetScore(i,bullsEyeScore);
             // Skips the -1 "no shot" result so it cannot lower the total.
-            if (tmpscore > 0)
-                score += tmpscore;
+            if (shotScore > 0)
+                score += shotScore;
         }
 
         return score;

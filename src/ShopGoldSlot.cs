@@ -11,8 +11,8 @@ public class ShopGoldSlot : MonoBehaviour {
 
     GoldItemData itemData;
 
-    public void Init(GoldItemData diaData) {
-        itemData = diaData;
+    public void Init(GoldItemData goldItemData) {
+        itemData = goldItemData;
 
         buttonTab.TabSelect(itemData.state < 0 ? 1 : 0);
 
