@@ -8,9 +8,9 @@ public class TargetTests {
 	static GameObject Pre (string n, string tag = "TargetMaster") { GameObject g = Go(n, tag); Host.RegisterAsset(n, g); return g; }
 	static T Prov<T> () where T : TargetProvider { Go("anchor", "GameAnchor"); return Go("p").AddComponent<T>(); }
 	static void Near (Vector3 e, Vector3 a) { Assert.True((e - a).magnitude < 1e-3f, a.x + " " + a.y + " " + a.z); }
-	static void T (float x, float y, TouchPhase ph, int id = 0) { Host.SetTouches(new Touch { fingerId = id, position = new Vector2(x, y), phase = ph }); }
+	static void SetTouch (float x, float y, TouchPhase ph, int id = 0) { Host.SetTouches(new Touch { fingerId = id, position = new Vector2(x, y), phase = ph }); }
 	static Transform Cur { get { return Scene.game.currentTarget; } }
-	static string S (Vector2 p) { return Mathf.RoundToInt(p.x) + "," + Mathf.RoundToInt(p.y); }
+	static string Rounded (Vector2 p) { return Mathf.RoundToInt(p.x) + "," + Mathf.RoundToInt(p.y); }
 
 	[Fact]
 	public void ProviderSpawnsTargetAtModeDistance () {
@@ -177,13 +177,13 @@ public class TargetTests {
 		AimSystemTest rig = Rig();
 		BoxCollider box = Go("target", "Target").AddComponent<BoxCollider>();
 		box.center = new Vector3(0, 0, 20); box.size = new Vector3(20, 20, 2);
-		T(640, 360, TouchPhase.Began); Host.Frame();
-		T(736, 360, TouchPhase.Moved); Host.Run(6);
+		SetTouch(640, 360, TouchPhase.Began); Host.Frame();
+		SetTouch(736, 360, TouchPhase.Moved); Host.Run(6);
 		Assert.Equal(10, rig.transform.localEulerAngles.y, 1);
-		T(736, 360, TouchPhase.Ended); Host.Frame();
+		SetTouch(736, 360, TouchPhase.Ended); Host.Frame();
 		Host.SetTouches(); Host.Run(0.5f);
-		T(640, 360, TouchPhase.Began); Host.Frame();
-		T(640, 360, TouchPhase.Ended); Host.Frame();
+		SetTouch(640, 360, TouchPhase.Began); Host.Frame();
+		SetTouch(640, 360, TouchPhase.Ended); Host.Frame();
 		Host.SetTouches(); Host.Frame();
 		Assert.False(rig.respawnPos.gameObject.activeSelf);
 		Near(new Vector3(3.3502f, 0, 19), GameObject.Find("hit(Clone)").transform.position);
@@ -199,10 +199,10 @@ public class TargetTests {
 	public void AimIsClampedTo15Degrees () {
 		Scene.New();
 		Transform r = Rig().transform;
-		T(640, 360, TouchPhase.Began); Host.Frame();
-		T(1120, 72, TouchPhase.Moved); Host.Run(4);
+		SetTouch(640, 360, TouchPhase.Began); Host.Frame();
+		SetTouch(1120, 72, TouchPhase.Moved); Host.Run(4);
 		Near(new Vector3(15, 15, 0), r.localEulerAngles);
-		T(160, 648, TouchPhase.Moved); Host.Run(4);
+		SetTouch(160, 648, TouchPhase.Moved); Host.Run(4);
 		Near(new Vector3(345, 345, 0), r.localEulerAngles);
 	}
 
@@ -212,13 +212,13 @@ public class TargetTests {
 		TouchHandler h = Go("touch").AddComponent<TouchHandler>();
 		h.camUI = Go("cam").AddComponent<Camera>(); h.camUI.orthographicSize = 360;
 		List<string> ev = new List<string>();
-		h.OnTouchBegin.OnAction += p => ev.Add("b" + S(p));
-		h.OnTouchMove.OnAction += p => ev.Add("m" + S(p));
-		h.OnTouchEnd.OnAction += p => ev.Add("e" + S(p));
-		T(700, 400, TouchPhase.Began, 3); Host.Frame();
+		h.OnTouchBegin.OnAction += p => ev.Add("b" + Rounded(p));
+		h.OnTouchMove.OnAction += p => ev.Add("m" + Rounded(p));
+		h.OnTouchEnd.OnAction += p => ev.Add("e" + Rounded(p));
+		SetTouch(700, 400, TouchPhase.Began, 3); Host.Frame();
 		Host.SetTouches(new Touch { fingerId = 3, position = new Vector2(710, 400), phase = TouchPhase.Moved }, new Touch { fingerId = 5, position = new Vector2(900, 100), phase = TouchPhase.Moved });
 		Host.Frame();
-		T(900, 100, TouchPhase.Ended, 5); Host.Frame();
+		SetTouch(900, 100, TouchPhase.Ended, 5); Host.Frame();
 		Host.SetTouches(); Host.Frame(); Host.Frame();
 		Assert.Equal(new[] { "b60,40", "m70,40", "e0,0" }, ev);
 	}
