@@ -177,7 +177,7 @@ public class DCResourceProvider : MonoBehaviour
 	{
 		if( ! preparedDict.ContainsKey(name))
 		{
-			return (T)(object)null;
+			return null;
 		}
 		
 		return preparedDict[name].Load <T> ();
