@@ -12,7 +12,7 @@ public static class Program {
 	public static int Main (string[] args) {
 		Host.Reset();
 		if (args.Length > 0)
-			Host.persistentDataPath = args[0];
+			Host.persistentDataPath = System.IO.Directory.CreateDirectory(args[0]).FullName;
 		Console.WriteLine("save folder: " + Host.persistentDataPath);
 		Loading();
 		Dialogue dlg = loading.dlg;
