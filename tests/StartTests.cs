@@ -5,7 +5,7 @@ public class StartTests {
 	[Fact]
 	public void StartupReachesTheTitleScene () {
 		// A save folder that does not exist yet is made, as the engine's data folder always exists.
-		string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName(), "saves");
+		string folder = System.IO.Path.Combine(Host.persistentDataPath, "saves");
 		Assert.Equal(0, Program.Main(new[] { folder }));
 		Assert.True(System.IO.File.Exists(System.IO.Path.Combine(folder, "userData.xml")));
 		Assert.Equal("500", Program.credit.credit.GetComponent<UnityEngine.UI.Text>().text);
